@@ -1,0 +1,14 @@
+using UnityEngine;
+using UnityEngine.Android;
+using Unity.Notifications.Android;
+
+public class rateIt : MonoBehaviour {
+    // Start is called before the first frame update
+    void Start() {
+        // Disabled on its first frame.
+        gameObject.SetActive(false);
+    }
+
+    void LateUpdate() {
+    }
+}
