@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityEngine.Android;
-using Unity.Notifications.Android;
 
 public class rateIt : MonoBehaviour {
     // Start is called before the first frame update
