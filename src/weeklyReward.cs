@@ -30,7 +30,7 @@ public class weeklyReward : MonoBehaviour {
 			// Stamped when the panel is shown, not when it is claimed.
 			PlayerPrefs.SetInt("weekDay4",cur_day);
 			//add day counter
-			if(day>10)
+			if(day>=10)
 			{
 				day=1;
 				PlayerPrefs.SetInt("dayNum2",day);
