@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class TUTORIAL2 : MonoBehaviour {
+	public int step;
+}
