@@ -13,7 +13,7 @@ public static class Program
 		Engine.Frame();
 		Console.WriteLine("gold " + PlayerPrefs.GetInt("gold") + ", gem " + PlayerPrefs.GetInt("gem")
 			+ ", StoryLevel " + PlayerPrefs.GetString("StoryLevel") + ", items " + PlayerPrefs.GetString("items"));
-		Engine.Click(GameObject.Find("b_play").transform.position);
+		Engine.Click(GameObject.Find("b_play").transform.position - Camera.main.transform.position);
 		Engine.Frame();
 		Console.WriteLine("b_play asked for scene \"" + Engine.requestedScene + "\"");
 

@@ -30,7 +30,7 @@ public abstract class SceneTest : IDisposable
 
 	protected static void Press(string name)
 	{
-		Engine.Click(Find(name).transform.position);
+		Engine.Click(Find(name).transform.position - Camera.main.transform.position);
 		Engine.Frame();
 	}
 

@@ -59,9 +59,10 @@ namespace UnityEngine
 				return null;
 			}
 		}
-		// The screen point is taken as the world point.
-		public Vector3 ScreenToWorldPoint(Vector3 p) { return p; }
-		public Ray ScreenPointToRay(Vector3 p) { return new Ray(p, Vector3.forward); }
+		// The screen point is taken as the world point relative to the camera, so what rides on the
+		// camera stays under the same screen point while the camera moves.
+		public Vector3 ScreenToWorldPoint(Vector3 p) { return p + transform.position; }
+		public Ray ScreenPointToRay(Vector3 p) { return new Ray(ScreenToWorldPoint(p), Vector3.forward); }
 	}
 
 	public class Texture : Object { }
