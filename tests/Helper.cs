@@ -58,5 +58,8 @@ public abstract class SceneTest : IDisposable
 		return menu;
 	}
 
+	// A destroyed object compares equal to null only through the engine's own operator.
+	protected static void Gone(UnityEngine.Object o) { Assert.True(o == null); }
+
 	protected static Stats StatsOf(GameObject body) { return body.transform.parent.GetComponent<Stats>(); }
 }
