@@ -141,7 +141,7 @@ public class SmallScriptTests : SceneTest
 		filler.prefab = prefab;
 		filler.numberToCreate = 3;
 		Engine.Frame(0.1f);
-		Assert.Equal(3, filler.transform.childCount);
+		Assert.Equal(3, System.Linq.Enumerable.Count(System.Linq.Enumerable.Cast<Transform>(filler.transform)));
 		Assert.True(pulse.transform.localScale.x < 1f);
 		Assert.Equal(0.95f, click.transform.localScale.x, 3);
 		Engine.Run(0.9f);

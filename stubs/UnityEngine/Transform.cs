@@ -38,7 +38,6 @@ namespace UnityEngine
 			}
 		}
 
-		public int childCount { get { return children.Count; } }
 
 		public void Translate(Vector3 v) { localPosition += v; }
 		public void Rotate(Vector3 euler) { eulerAngles = eulerAngles + euler; }
