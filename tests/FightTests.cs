@@ -260,7 +260,7 @@ public class FightTests : SceneTest
 		{
 			PlayerPrefs.DeleteAll();
 			PlayerPrefs.SetString("StoryLevel", "4");
-			GetResources res = Object.Instantiate(Scenes.Resources("res", reward)).GetComponent<GetResources>();
+			GetResources res = Object.Instantiate(Scenes.Resources("res", reward), Vector3.zero, Quaternion.identity).GetComponent<GetResources>();
 			Engine.Frame();
 			return res;
 		}

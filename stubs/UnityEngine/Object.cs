@@ -32,7 +32,6 @@ namespace UnityEngine
 		public static void Destroy(Object obj) { if (!Gone(obj)) Engine.QueueDestroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) { if (!Gone(obj)) Engine.QueueDestroy(obj, t); }
 
-		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null, null, null); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Engine.Clone(original, position, rotation, null); }
 		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Engine.Clone(original, null, null, parent); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Clone(original, position, rotation, null); }
