@@ -128,6 +128,9 @@ public class LevelTests : SceneTest
 	public void Job23_ResultButtons()
 	{
 		Save();
+		PlayerPrefs.SetInt("firstStart", 1);
+		Menu();
+		Press("b_play");
 		Kill(Level("story").players[1]);
 		Engine.Run(5.5f);
 		int gold = Int("gold");
@@ -139,7 +142,7 @@ public class LevelTests : SceneTest
 			int before = Count("Constant interstitial 1");
 			Press("b_restart");
 			Assert.Equal(2 - noads, Count("Constant interstitial 1") - before);
-			Assert.Equal("0", Engine.requestedScene);
+			Assert.Equal("5", Engine.requestedScene);
 		}
 		Press("b_exit");
 		Assert.Equal("MainMenu", Engine.requestedScene);

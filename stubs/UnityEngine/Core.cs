@@ -33,11 +33,11 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		public static int loadedLevel { get { return 0; } }
+		public static int loadedLevel { get { return Engine.loadedLevel; } }
 		public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
 		// No scene files exist: the name of the scene asked for is kept in Engine.requestedScene.
 		public static void LoadLevel(string name) { Engine.requestedScene = name; Debug.Log("LoadLevel " + name); }
-		public static void LoadLevel(int index) { LoadLevel("" + index); }
+		public static void LoadLevel(int index) { LoadLevel(Engine.SceneName(index)); }
 		public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
 	}
 

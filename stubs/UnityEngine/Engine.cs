@@ -19,6 +19,10 @@ namespace UnityEngine
 
 		// The scene that Application.LoadLevel asked for last.
 		public static string requestedScene;
+		// The names of the scenes loaded so far: a scene's number is its place here.
+		static readonly List<string> sceneNames = new List<string>();
+		// The number of the scene loaded now; -1 for a scene built with none asked for.
+		internal static int loadedLevel = -1;
 
 		internal static void Register(GameObject go) { objects.Add(go); }
 		internal static IEnumerable<GameObject> SceneObjects() { return objects.Where(g => g.inScene).ToList(); }
@@ -32,8 +36,11 @@ namespace UnityEngine
 			return go;
 		}
 
+		// Replaces the scene: the scene asked for last is the one loaded now.
 		public static void Clear()
 		{
+			if (requestedScene != null && !sceneNames.Contains(requestedScene)) sceneNames.Add(requestedScene);
+			loadedLevel = requestedScene == null ? -1 : sceneNames.IndexOf(requestedScene);
 			foreach (GameObject go in objects) go.destroyed = true;
 			objects.Clear();
 			destroys.Clear();
@@ -45,6 +52,8 @@ namespace UnityEngine
 			AudioListener.volume = 1f;
 			requestedScene = null;
 		}
+
+		internal static string SceneName(int number) { return number >= 0 && number < sceneNames.Count ? sceneNames[number] : "" + number; }
 
 		// Delivers a click at a screen point for the next frame.
 		public static void Click(Vector3 screenPoint)
