@@ -1,6 +1,6 @@
 // The start: does the Unity host's part for a short run. It loads the main menu (first start),
-// clicks b_play, then loads that story level, lets the hero's weapon hit the bot until it dies,
-// and prints what changed.
+// clicks b_play, then loads that story level, starts the fight, lets the hero's weapon hit the bot
+// until it dies, and prints what changed.
 using System;
 using UnityEngine;
 
@@ -20,6 +20,8 @@ public static class Program
 		Console.WriteLine("== Story level " + PlayerPrefs.GetString("StoryLevel"));
 		MainConfig level = Scenes.Level("story");
 		Engine.Frame();
+		// The level's start animation sets this flag in the game; MainConfig then starts the fight.
+		level.startFight = true;
 		GameObject hero = Scenes.Child(GameObject.Find("HERO"), "_BodyMain");
 		WeaponMain weapon = UnityEngine.Object.FindObjectOfType<AdditionalStats>().GetComponent<WeaponMain>();
 		Engine.Collide(weapon.gameObject, hero);
