@@ -50,8 +50,8 @@ public static class Scenes
 		cam.AddComponent<CameraShake>();
 		Obj("ADS").AddComponent<ads_go>();
 		GameObject wc = Obj("_WeaponCollector");
-		wc.AddComponent<WeaponCollector>().Weapons = new GameObject[25];
-		for (int i = 0; i < 25; i++) wc.GetComponent<WeaponCollector>().Weapons[i] = Weapon(i);
+		wc.AddComponent<WeaponCollector>().Weapons = new GameObject[30];
+		for (int i = 0; i < 30; i++) wc.GetComponent<WeaponCollector>().Weapons[i] = Weapon(i);
 		SkinCollector skins = Obj("_SkinCollector").AddComponent<SkinCollector>();
 		skins.head = new Sprite[8];
 		for (int i = 0; i < 8; i++) skins.head[i] = new Sprite { name = "head" + i };
@@ -93,7 +93,7 @@ public static class Scenes
 		m.upgradeWeaponPanel = UpgradePanel();
 		foreach (string n in new[] { "weapSelect", "tutorial_Hand", "redMarkerOnline", "redMarkerItems", "redMarkerAchi",
 			"multiplayerSelect", "pickItem", "bg_buttonMain", "storyView", "ShopMenu", "shopButtonSelect", "ItemMenus",
-			"itemButtonSelect", "RateItPanel", "0.weapon" })
+			"itemButtonSelect", "0.weapon" })
 			Obj(n);
 		Obj("itemsView").transform.position = new Vector3(500, 500, 0);
 		foreach (string n in new[] { "t_gold", "t_gem", "t_numChapter", "t_rankPlace", "t_wins", "t_lose", "t_survDeath" })
@@ -108,11 +108,14 @@ public static class Scenes
 		spin.prizes = new[] { "gold", "gem", "fireRune", "scrollUpgrade" };
 		spin.amounts = new[] { 500, 5, 2, 1 };
 		foreach (string n in new[] { "b_arrowRight", "b_arrowLeft", "b_spin", "b_spinMenu", "b_achievements", "b_freeSpin",
-			"b_info", "b_sound", "b_shop", "b_story", "b_online", "b_items", "b_shopRew", "b_play", "b_rateIt", "b_notNow",
-			"b_insta", "b_playMultiplayer", "b_additem", "b_delete", "b_buyMoney", "b_buyMoney_gem", "b_equip", "b_upgrade",
+			"b_info", "b_sound", "b_shop", "b_story", "b_online", "b_items", "b_shopRew", "b_play", "b_insta",
+			"b_playMultiplayer", "b_additem", "b_delete", "b_buyMoney", "b_buyMoney_gem", "b_equip", "b_upgrade",
 			"b_weapons", "b_character", "b_craft", "b_skin", "b_offerDay", "b_chests", "b_resources", "b_other",
-			"b_skillLevelUp", "b_1v1", "b_5players", "b_5noweapon", "b_receive2dailyRew" })
+			"b_skillLevelUp", "b_1v1", "b_5players", "b_5noweapon" })
 			Button(n);
+		GameObject rate = Obj("RateItPanel");
+		Button("b_rateIt", rate);
+		Button("b_notNow", rate);
 		buttonAchivements achi = Button("b_achi").AddComponent<buttonAchivements>();
 		achi.prefName = "wins";
 		achi.goal = 3;
@@ -177,7 +180,8 @@ public static class Scenes
 			Text("r_" + n + "2", r);
 		}
 		res.buttonOk = Obj("buttonOk", r);
-		res.buttonReward = Obj("buttonReward", r);
+		// The daily reward screen's reward button is the menu's b_receive2dailyRew.
+		res.buttonReward = name == "dailyReward" ? Button("b_receive2dailyRew", r) : Obj("buttonReward", r);
 		return r;
 	}
 
