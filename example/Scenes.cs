@@ -180,7 +180,7 @@ public static class Scenes
 			Text("r_" + n + "2", r);
 		}
 		res.buttonOk = Obj("buttonOk", r);
-		// The daily reward screen's reward button is the menu's b_receive2dailyRew.
+		// The daily reward screen's reward button is b_receive2dailyRew, which Menu handles.
 		res.buttonReward = name == "dailyReward" ? Button("b_receive2dailyRew", r) : Obj("buttonReward", r);
 		return r;
 	}
