@@ -492,9 +492,9 @@ public string sceneNameLoad;
 			ShopMenu(hit);
 		}
 
-		if (name == "b_skillLevelUp") 
+		// Costs 30 + 2 × charLevel gems, for example 40 at level 5; without enough gems nothing happens.
+		if (name == "b_skillLevelUp" && PlayerPrefs.GetInt ("gem") >= 30 + PlayerPrefs.GetInt ("charLevel") * 2) 
 		{
-			// Costs 30 + 2 × charLevel gems, for example 40 at level 5.
 			SetGoldGem(0, (30 + PlayerPrefs.GetInt ("charLevel") * 2) * -1);
 			GameObject.Find("100.Character").SendMessage("RandomSkill");
 			GameObject.Find("100.Character").SendMessage("UpdateSkillsInfo");
