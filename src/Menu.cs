@@ -948,8 +948,7 @@ public string sceneNameLoad;
 			} 
 			else 
 			{
-				// The upper bound here is 23, so this picks 18..22, while Start picks from 18..24.
-				this.sceneNameLoad = "" + UnityEngine.Random.Range(18, 23);
+				this.sceneNameLoad = "" + UnityEngine.Random.Range(18, 25);
 			}
 		}
 
