@@ -99,7 +99,7 @@ public class Stats : MonoBehaviour
 		this.hp -= d;
 		base.GetComponent<AudioSource>().pitch = UnityEngine.Random.Range(0.79f, 1.15f);
 		base.GetComponent<AudioSource>().Play();
-		if (this.hp < 0f)
+		if (this.hp <= 0f)
 		{
 			this.hp = 0f;
 			bool flag = true;
