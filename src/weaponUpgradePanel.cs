@@ -39,6 +39,7 @@ public class weaponUpgradePanel : MonoBehaviour {
 			}
 			if(PlayerPrefs.GetInt("gold")<runeReq*1000)
 			{
+				GameObject.Find("bb_upgrade").GetComponent<SpriteRenderer>().color=new Vector4(0.5f,0.5f,0.5f,1);
 				GameObject.Find("t_runeCost").GetComponent<TextMesh>().color=Color.red;
 			}
 		}
