@@ -10,13 +10,11 @@ public class translateLanguages : MonoBehaviour {
 
         // first is never assigned anything else, so the block that applies rus below does not run.
         string first = "";
-        if (GetComponent<TextMesh>()) {
+        if (GetComponent<TextMesh>() && (language == SystemLanguage.Chinese || language == SystemLanguage.ChineseSimplified || language == SystemLanguage.ChineseTraditional)) {
             TextMesh begin = GetComponent<TextMesh>();
             // Matches exact English source text, including embedded newlines and spacing; any edit
             // to a label in the scene stops its substitution.
             switch (begin.text) {
-                // The replacement is applied whatever Application.systemLanguage reports, since
-                // language is read but never checked.
                 case "MOVE HERE":
                     begin.text = "移动这里";
                     break;
@@ -155,8 +153,8 @@ public class translateLanguages : MonoBehaviour {
                 case "Will be available\ntomorrow":
                     begin.text = "明天见";
                     break;
-                // Unknown text is left unchanged, and objects without a TextMesh skip the switch
-                // entirely.
+                // Unknown text is left unchanged; objects without a TextMesh, and devices whose
+                // language is not Chinese, skip the switch entirely.
                 default:
                     break;
             }

@@ -17,6 +17,7 @@ public abstract class SceneTest : IDisposable
 		Engine.Clear();
 		PlayerPrefs.DeleteAll();
 		UnityEngine.Random.InitState(7);
+		Application.systemLanguage = SystemLanguage.English;
 		Console.SetOut(log);
 	}
 

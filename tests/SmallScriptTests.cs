@@ -65,6 +65,7 @@ public class SmallScriptTests : SceneTest
 	public void Job35_LabelsAndMarkers()
 	{
 		Save("5");
+		Application.systemLanguage = SystemLanguage.ChineseSimplified;
 		MainConfig config = Level("story");
 		TextMesh victory = Add<TextMesh>("victory"), unknown = Add<TextMesh>("unknown");
 		victory.text = "VICTORY";
@@ -124,6 +125,13 @@ public class SmallScriptTests : SceneTest
 		Engine.Frame();
 		Gone(plain);
 		Gone(banner);
+
+		Application.systemLanguage = SystemLanguage.English;
+		TextMesh attack = Add<TextMesh>("attack");
+		attack.text = "ATTACK";
+		attack.gameObject.AddComponent<translateLanguages>();
+		Engine.Frame();
+		Assert.Equal("ATTACK", attack.text);
 	}
 
 	[Fact]

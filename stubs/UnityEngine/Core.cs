@@ -29,12 +29,13 @@ namespace UnityEngine
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
 	}
 
-	public enum SystemLanguage { English, Russian, Chinese, Unknown }
+	public enum SystemLanguage { English, Russian, Chinese, ChineseSimplified, ChineseTraditional, Unknown }
 
 	public static class Application
 	{
 		public static int loadedLevel { get { return Engine.loadedLevel; } }
-		public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
+		// The device's language; the host sets it, English by default.
+		public static SystemLanguage systemLanguage { get; set; }
 		// No scene files exist: the name of the scene asked for is kept in Engine.requestedScene.
 		public static void LoadLevel(string name) { Engine.requestedScene = name; Debug.Log("LoadLevel " + name); }
 		public static void LoadLevel(int index) { LoadLevel(Engine.SceneName(index)); }
