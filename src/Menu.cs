@@ -492,7 +492,8 @@ public string sceneNameLoad;
 			ShopMenu(hit);
 		}
 
-		// Costs 30 + 2 × charLevel gems, for example 40 at level 5; without enough gems nothing happens.
+		// Costs 30 + 2 × charLevel gems, for example 40 at level 5; without enough gems nothing
+		// happens.
 		if (name == "b_skillLevelUp" && PlayerPrefs.GetInt ("gem") >= 30 + PlayerPrefs.GetInt ("charLevel") * 2) 
 		{
 			SetGoldGem(0, (30 + PlayerPrefs.GetInt ("charLevel") * 2) * -1);
