@@ -17,7 +17,6 @@ public abstract class SceneTest : IDisposable
 		Engine.Clear();
 		PlayerPrefs.DeleteAll();
 		UnityEngine.Random.InitState(7);
-		Application.systemLanguage = SystemLanguage.English;
 		Console.SetOut(log);
 	}
 
