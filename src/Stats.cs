@@ -27,7 +27,7 @@ public class Stats : MonoBehaviour
 
 	private float timerRegen;
 
-	private int chanceRev;
+	private int reviveOffered;
 
 	private int sendMetr;
 
@@ -102,27 +102,27 @@ public class Stats : MonoBehaviour
 		if (this.hp <= 0f)
 		{
 			this.hp = 0f;
-			bool flag = true;
+			bool dies = true;
 			// chanceRevive is a percentage: 30 revives on roughly 30 of 100 deaths.
 			if (UnityEngine.Random.Range(0, 100) < this.chanceRevive)
 			{
 				this.Revive();
-				flag = false;
+				dies = false;
 			}
-			// The story-mode rescue is offered at most once per fighter, because chanceRev stays 1
+			// The story-mode rescue is offered at most once per fighter, because reviveOffered stays 1
 			// afterwards.
-			if (base.name == "HERO" && GameObject.Find("_MainConfig").GetComponent<MainConfig>().StoryMode && flag && this.chanceRev == 0)
+			if (base.name == "HERO" && GameObject.Find("_MainConfig").GetComponent<MainConfig>().StoryMode && dies && this.reviveOffered == 0)
 			{
-				this.chanceRev = 1;
+				this.reviveOffered = 1;
 				// At story level 10 the rescue is offered while the opponent has under 10*2.7+15 =
 				// 42 hp.
-				if (GameObject.Find("_MainConfig").GetComponent<MainConfig>().players[1].transform.parent.GetComponent<Stats>().hp < (float)int.Parse(PlayerPrefs.GetString("StoryLevel")) * 2.7f + 15f)
+				if (GameObject.Find("_MainConfig").GetComponent<MainConfig>().players[1].transform.parent.GetComponent<Stats>().hp < int.Parse(PlayerPrefs.GetString("StoryLevel")) * 2.7f + 15f)
 				{
-					flag = false;
+					dies = false;
 					GameObject.Find("reviveHero").SendMessage("DoScript");
 				}
 			}
-			if (flag)
+			if (dies)
 			{
 				if (base.name != "HERO")
 				{
@@ -143,21 +143,21 @@ public class Stats : MonoBehaviour
 		}
 		if (this.curPlayer)
 		{
-			float num = d / 10f;
+			float stun = d / 10f;
 			// Stun is capped at 2 before the weapon coefficient, so any hit of 20 or more stuns
 			// the same.
-			if (num > 2f)
+			if (stun > 2f)
 			{
-				num = 2f;
+				stun = 2f;
 			}
-			num *= stunCoef;
+			stun *= stunCoef;
 			// Clamping resistance at -0.8 keeps the multiplier at least 0.2, so stun never drops
 			// to zero or goes negative.
 			if (this.stunResist < -0.8f)
 			{
 				this.stunResist = -0.8f;
 			}
-			this.curPlayer.GetComponent<Controll>().stun = num * (this.stunResist + 1f);
+			this.curPlayer.GetComponent<Controll>().stun = stun * (this.stunResist + 1f);
 			if (this.curPlayer == this.playerHero)
 			{
 				Camera.main.GetComponent<CameraShake>().ShakeCamera(d * 0.05f);

@@ -52,7 +52,7 @@ public class WeaponMain : MonoBehaviour
 		this.timerEffectApply = 1f;
 		// critDamage is stored as a bonus; 0.5 in the inspector becomes a 2x multiplier.
 		this.critDamage += 1.5f;
-		GameObject gameObject = base.gameObject;
+		GameObject smokeSource = base.gameObject;
 		foreach (Transform transform in base.transform)
 		{
 			if (transform.name == "freeWeapon")
@@ -67,11 +67,11 @@ public class WeaponMain : MonoBehaviour
 			{
 				// Smoke takes its texture from weap2 when that child comes before Smoke, otherwise
 				// from this object's sprite.
-				gameObject = transform.gameObject;
+				smokeSource = transform.gameObject;
 			}
 			if (transform.name == "Smoke")
 			{
-				transform.GetComponent<ParticleSystemRenderer>().material.mainTexture = gameObject.GetComponent<SpriteRenderer>().sprite.texture;
+				transform.GetComponent<ParticleSystemRenderer>().material.mainTexture = smokeSource.GetComponent<SpriteRenderer>().sprite.texture;
 			}
 		}
 		// Detaching the hit effect at start keeps it hidden until the first collision moves it
@@ -118,21 +118,21 @@ public class WeaponMain : MonoBehaviour
 			this.timerEffectApply = -500f;
 			if (this.fireDamage > 0f)
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(GameObject.Find("fireWeapon"), base.transform.position, base.transform.rotation);
-				gameObject.transform.parent = base.transform;
-				gameObject.transform.localPosition = Vector3.up * -1f;
+				GameObject fireEffect = UnityEngine.Object.Instantiate<GameObject>(GameObject.Find("fireWeapon"), base.transform.position, base.transform.rotation);
+				fireEffect.transform.parent = base.transform;
+				fireEffect.transform.localPosition = Vector3.up * -1f;
 			}
 			if (this.stunCoeficient > 1.5f)
 			{
-				GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(GameObject.Find("electicWeapon"), base.transform.position, base.transform.rotation);
-				gameObject2.transform.parent = base.transform;
-				gameObject2.transform.localPosition = Vector3.up * -1f;
+				GameObject electricEffect = UnityEngine.Object.Instantiate<GameObject>(GameObject.Find("electicWeapon"), base.transform.position, base.transform.rotation);
+				electricEffect.transform.parent = base.transform;
+				electricEffect.transform.localPosition = Vector3.up * -1f;
 			}
 			if (this.chanceDisarm > 15f)
 			{
-				GameObject gameObject3 = UnityEngine.Object.Instantiate<GameObject>(GameObject.Find("sunWeapon"), base.transform.position, base.transform.rotation);
-				gameObject3.transform.parent = base.transform;
-				gameObject3.transform.localPosition = Vector3.up * -1f;
+				GameObject sunEffect = UnityEngine.Object.Instantiate<GameObject>(GameObject.Find("sunWeapon"), base.transform.position, base.transform.rotation);
+				sunEffect.transform.parent = base.transform;
+				sunEffect.transform.localPosition = Vector3.up * -1f;
 			}
 		}
 		// The hit effect is detached once after its timer runs out; -11 keeps this from repeating.
@@ -177,7 +177,7 @@ public class WeaponMain : MonoBehaviour
 		if (this.timerDamage < 0f)
 		{
 			// Damage is speed/10 * damage * 0.7: at speed 20 and damage 10 a hit deals 14.
-			float num = Vector3.Distance(Vector3.zero, base.GetComponent<Rigidbody2D>().velocity) / 10f * this.damage * 0.7f;
+			float dmg = Vector3.Distance(Vector3.zero, base.GetComponent<Rigidbody2D>().velocity) / 10f * this.damage * 0.7f;
 			base.GetComponent<AudioSource>().volume = 1f;
 			if (collision.transform.tag == "Hero" || collision.transform.tag == "ForHit")
 			{
@@ -189,31 +189,30 @@ public class WeaponMain : MonoBehaviour
 					{
 						base.GetComponent<AudioSource>().pitch = UnityEngine.Random.Range(0.79f, 1.15f);
 						base.GetComponent<AudioSource>().Play();
-						GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.dmgText, base.transform.position, this.dmgText.transform.rotation);
-						gameObject.GetComponent<dmgTextEffect>().enabled = true;
+						GameObject dmgPopup = UnityEngine.Object.Instantiate<GameObject>(this.dmgText, base.transform.position, this.dmgText.transform.rotation);
+						dmgPopup.GetComponent<dmgTextEffect>().enabled = true;
 						if (UnityEngine.Random.Range(0, 100) < this.chanceCrit)
 						{
-							num *= this.critDamage;
-							gameObject.GetComponent<TextMesh>().color = Color.red;
-							gameObject.GetComponent<TextMesh>().text = "!";
-							gameObject.transform.localScale *= 1.2f;
+							dmg *= this.critDamage;
+							dmgPopup.GetComponent<TextMesh>().color = Color.red;
+							dmgPopup.GetComponent<TextMesh>().text = "!";
+							dmgPopup.transform.localScale *= 1.2f;
 						}
-						GameObject gameObject2 = collision.transform.parent.gameObject;
-						if (gameObject2 != null)
+						GameObject target = collision.transform.parent.gameObject;
+						if (target != null)
 						{
-							this.DoDamage(num, gameObject2);
+							this.DoDamage(dmg, target);
 						}
 						if (this.fireDamage > 0f && !collision.transform.parent.gameObject.GetComponent<fireDamage>())
 						{
 							collision.transform.parent.gameObject.AddComponent<fireDamage>().dmg = this.fireDamage;
-							GameObject gameObject3 = UnityEngine.Object.Instantiate<GameObject>(GameObject.Find("flameEffect"), collision.transform.position, GameObject.Find("flameEffect").transform.rotation);
-							gameObject3.transform.parent = collision.transform;
-							gameObject3.transform.localPosition = Vector3.zero;
-							UnityEngine.Object.Destroy(gameObject3.gameObject, 10f);
+							GameObject flame = UnityEngine.Object.Instantiate<GameObject>(GameObject.Find("flameEffect"), collision.transform.position, GameObject.Find("flameEffect").transform.rotation);
+							flame.transform.parent = collision.transform;
+							flame.transform.localPosition = Vector3.zero;
+							UnityEngine.Object.Destroy(flame, 10f);
 						}
-						TextMesh component = gameObject.GetComponent<TextMesh>();
 						// A crit text starts with "!", so the number gets appended after it.
-						component.text = component.text + (int)num;
+						dmgPopup.GetComponent<TextMesh>().text += (int)dmg;
 						this.timerHitEffect = 0.5f;
 					}
 					else

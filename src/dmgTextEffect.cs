@@ -45,7 +45,7 @@ public class dmgTextEffect : MonoBehaviour
 				base.transform.localScale = new Vector3(this.start_x, this.start_x, this.start_x);
 				this.timer2 -= Time.deltaTime;
 				base.GetComponent<TextMesh>().color = new Color(base.GetComponent<TextMesh>().color.r, base.GetComponent<TextMesh>().color.g, base.GetComponent<TextMesh>().color.b, this.timer2);
-				if ((double)this.timer2 < 0.1)
+				if (this.timer2 < 0.1f)
 				{
 					UnityEngine.Object.Destroy(base.gameObject);
 				}
