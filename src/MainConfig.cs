@@ -436,8 +436,8 @@ public class MainConfig : MonoBehaviour {
             {
                 // StoryLevel is advanced before the rewards are computed, so StoryModeRes scales
                 // gold and gems by the new level: beating level 4 rolls gold from 2500 up to 2500.
-                string num = "" + (int.Parse(PlayerPrefs.GetString("StoryLevel")) + 1);
-                PlayerPrefs.SetString("StoryLevel", num);
+                string nextLevel = "" + (int.Parse(PlayerPrefs.GetString("StoryLevel")) + 1);
+                PlayerPrefs.SetString("StoryLevel", nextLevel);
              
                temp.GetComponent<victoryMainPrefab>().resurces.GetComponent<GetResources>().StoryModeRes();
 

@@ -28,7 +28,7 @@ public string sceneNameLoad;
 	private GameObject pickItem;
 	private GameObject bg_buttonMain;
 	private GameObject weapSelect;
-	private int storeModeNum;
+	private int storyModeNum;
 	/// <summary>
 	/// Timer for the delayed reward. 0 means idle, a positive value means counting, and -9999 means
 	/// already paid.
@@ -687,14 +687,14 @@ public string sceneNameLoad;
 		string[] arrayItemIndex = this.items.Split(";"[0]);
 		this.items = "";
 
-		int xz = 1;
+		int first = 1;
 		foreach (string item in arrayItemIndex) 
 		{
-			if (xz == 1) 
+			if (first == 1) 
 			{
 				if (item != str) 
 				{
-					xz = 0;
+					first = 0;
 					this.items += item;
 				}
 			} 
@@ -733,14 +733,14 @@ public string sceneNameLoad;
 		this.itemOne = hash;
 
 		string[] arrayItemIndex = this.itemOne.Split(";"[0]);
-		int xz = 1;
+		int first = 1;
 		this.itemOne = "";
 
 		foreach (string item in arrayItemIndex) 
 		{
-			if (xz == 1) 
+			if (first == 1) 
 			{
-				xz = 0;
+				first = 0;
 				this.itemOne += item;
 			} 
 			else 
@@ -775,14 +775,14 @@ public string sceneNameLoad;
 		// is then replaced by the weapon index.
 		string[] arrayItemIndex = this.itemOne.Split(";"[0]);
 		arrayItemIndex[0] = "" + numItem;
-		int xz = 1;
+		int first = 1;
 		this.itemOne = "";
 
 		foreach (string item in arrayItemIndex) 
 		{
-			if (xz == 1) 
+			if (first == 1) 
 			{
-				xz = 0;
+				first = 0;
 				this.itemOne += item;
 			} 
 			else 
@@ -915,27 +915,27 @@ public string sceneNameLoad;
 	private void StoryModeType(int num) 
 	{
 		string sname = "";
-		this.storeModeNum += num;
-		if (this.storeModeNum > 2) 
+		this.storyModeNum += num;
+		if (this.storyModeNum > 2) 
 		{
-			this.storeModeNum = 0;
+			this.storyModeNum = 0;
 		}
-		if (this.storeModeNum < 0) 
+		if (this.storyModeNum < 0) 
 		{
-			this.storeModeNum = 2;
+			this.storyModeNum = 2;
 		}
 
-		if (this.storeModeNum == 0) 
+		if (this.storyModeNum == 0) 
 		{
 			GameObject.Find("storyView").transform.localPosition = new Vector3(0f, 0f, 0f);
 			sname = "bb_story";
 		}
-		if (this.storeModeNum == 1) 
+		if (this.storyModeNum == 1) 
 		{
 			GameObject.Find("storyView").transform.localPosition = new Vector3(0f, -200f, 0f);
 			sname = "bb_survival";
 		}
-		if (this.storeModeNum == 2) 
+		if (this.storyModeNum == 2) 
 		{
 			GameObject.Find("storyView").transform.localPosition = new Vector3(0f, -100f, 0f);
 			sname = "bb_training";

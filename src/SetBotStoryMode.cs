@@ -58,7 +58,7 @@ public class SetBotStoryMode : MonoBehaviour {
         maxCoeficient = 0.1f + winCoef / 30f;
         if (maxCoeficient > 0.78f)
             maxCoeficient = 0.78f;
-        transform.parent.GetComponent<Stats>().stunResist += Random.Range(-maxCoeficient, minCoeficient); ;
+        transform.parent.GetComponent<Stats>().stunResist += Random.Range(-maxCoeficient, minCoeficient);
         transform.parent.GetComponent<Stats>().chanceRevive += Random.Range(1, 7);
         minCoeficient = winCoef * 0.7f;
         transform.parent.GetComponent<Stats>().regenHp += Random.Range(minCoeficient * 0.2f, minCoeficient);

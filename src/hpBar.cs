@@ -7,17 +7,17 @@ public class hpBar : MonoBehaviour
 {
 	public GameObject hpbar;
 
-	private GameObject parnt;
+	private GameObject bodyMain;
 
 	private void Start()
 	{
 		this.hpbar.transform.localScale = new Vector3(1f, 1f, 1f);
-		this.parnt = base.transform.parent.gameObject;
+		this.bodyMain = base.transform.parent.gameObject;
 		base.transform.parent = null;
 		base.transform.eulerAngles = new Vector3(0f, 0f, 0f);
 		// The grandparent's Stats receives the bar, and hp at that moment becomes its max.
-		this.parnt.transform.parent.SendMessage("SetHpBar", this.hpbar);
-		if (this.parnt.GetComponent<BOT>())
+		this.bodyMain.transform.parent.SendMessage("SetHpBar", this.hpbar);
+		if (this.bodyMain.GetComponent<BOT>())
 		{
 			foreach (Transform transform in this.hpbar.transform)
 			{
@@ -31,6 +31,6 @@ public class hpBar : MonoBehaviour
 
 	private void Update()
 	{
-		base.transform.position = this.parnt.transform.position;
+		base.transform.position = this.bodyMain.transform.position;
 	}
 }

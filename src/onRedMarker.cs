@@ -1,19 +1,19 @@
 using UnityEngine;
 
 public class onRedMarker : MonoBehaviour {
-    private GameObject prn;
+    private GameObject oldParent;
     // Start is called before the first frame update
     void Start() {
         // Remembers the original parent before reparenting, so the marker can follow that object's
         // lifetime.
-        prn = transform.parent.transform.gameObject;
+        oldParent = transform.parent.transform.gameObject;
         transform.parent = transform.parent.transform.parent.transform;
     }
 
     // Update is called once per frame
     void Update() {
         // Once the remembered parent is destroyed, the marker removes itself too.
-        if (!prn)
+        if (!oldParent)
             Destroy(gameObject);
     }
 }

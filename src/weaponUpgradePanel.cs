@@ -179,45 +179,45 @@ public class weaponUpgradePanel : MonoBehaviour {
 	/// Loads the named weapon: copies its icon and derives runeReq from the level in field 2. If no
 	/// Item-tagged object has that name, curItem stays this panel's own object.
 	/// </summary>
-	void SetUpgradePanel(string ss){
+	void SetUpgradePanel(string id){
 
 		GameObject curItem=gameObject;
 		GameObject[] allItems;
 		allItems=GameObject.FindGameObjectsWithTag("Item");
 		foreach(GameObject obj in allItems)
 		{
-			if(obj.name==ss){
+			if(obj.name==id){
 				curItem=obj;
 			}		
 		}
 
 		GameObject.Find("weaponIconUpgrade").GetComponent<SpriteRenderer>().sprite=curItem.GetComponent<SpriteRenderer>().sprite;
-		itemName=ss;
+		itemName=id;
 
-		string[] sl = PlayerPrefs.GetString(ss).Split(';');
-		int st=1;
-		string getMoreRunes="";
+		string[] fields = PlayerPrefs.GetString(id).Split(';');
+		int first=1;
+		string record="";
 		// int.Parse throws on a missing or non-numeric field 2. The cost is twice the level, with
 		// level 0 counted as 1: level 0 or 1 needs 2 runes and 2000 gold, level 3 needs 6 runes
 		// and 6000 gold.
-		runeReq=int.Parse(sl[2]);
+		runeReq=int.Parse(fields[2]);
 		if(runeReq<1)
 			runeReq=1;
 		runeReq*=2;
-		foreach(string ws in sl)
+		foreach(string field in fields)
 		{
-			if(st==1)
+			if(first==1)
 			{
-				st=0;
-				getMoreRunes=getMoreRunes+ws;
+				first=0;
+				record=record+field;
 			}
 			else
 			{
-				getMoreRunes=getMoreRunes+";"+ws;
+				record=record+";"+field;
 			}
 		}
 
-		PlayerPrefs.SetString(ss,getMoreRunes);
+		PlayerPrefs.SetString(id,record);
 
 		SetRunesCount();
 	}
@@ -301,44 +301,44 @@ public class weaponUpgradePanel : MonoBehaviour {
 	/// <summary>
 	/// Adds a delta string field by field to the stored weapon string. Fields 0 and 1 are kept,
 	/// field 2 is added as an integer and later fields as floats. The delta needs at least as many
-	/// fields as the stored string, or indexing nle throws. Example: "a;b;3;10;1.5" plus
+	/// fields as the stored string, or indexing added throws. Example: "a;b;3;10;1.5" plus
 	/// "0;0;1;5;1" gives "a;b;4;15;2.5".
 	/// </summary>
 	void AddStatsToItem(string fullItem){
-		string[] ple = PlayerPrefs.GetString(itemName).Split(';');
-		string[] nle = fullItem.Split(';');
+		string[] stored = PlayerPrefs.GetString(itemName).Split(';');
+		string[] added = fullItem.Split(';');
 
-		string getMoreRunes="";
-		int ji=0;
-		int eqw=1;
-		foreach(string ws in ple)
+		string record="";
+		int index=0;
+		int addChar=1;
+		foreach(string field in stored)
 		{
-			if(ji==0)
+			if(index==0)
 			{
-				getMoreRunes=getMoreRunes+ws;
+				record=record+field;
 			}
 			else
 			{
-				if(ji>1)
+				if(index>1)
 				{
-					if(ji==2)
+					if(index==2)
 					{
-						getMoreRunes=getMoreRunes+";"+(int.Parse(ws)+int.Parse(nle[ji]));				
+						record=record+";"+(int.Parse(field)+int.Parse(added[index]));				
 					}
-					if(ji>2)
+					if(index>2)
 					{
-						getMoreRunes=getMoreRunes+";"+(float.Parse(ws)+float.Parse(nle[ji]));						
+						record=record+";"+(float.Parse(field)+float.Parse(added[index]));						
 					}
 				}
 				else
 				{
-					getMoreRunes=getMoreRunes+";"+ws;
+					record=record+";"+field;
 				}
 			}
-			ji++;
+			index++;
 		}
-		print(getMoreRunes+"   i:"+ji+"     addChar:"+eqw);
-		PlayerPrefs.SetString(itemName,getMoreRunes);
+		print(record+"   i:"+index+"     addChar:"+addChar);
+		PlayerPrefs.SetString(itemName,record);
 	}
 
 }
