@@ -468,7 +468,7 @@ public string sceneNameLoad;
 		if (!string.IsNullOrEmpty(selectedItem) && name == "b_upgrade") 
 		{
 			// Runs only while an item is selected. The panel gets the selected item's id.
-			GameObject upgradePanel = (GameObject)Instantiate(this.upgradeWeaponPanel, base.transform.position, this.upgradeWeaponPanel.transform.rotation);
+			GameObject upgradePanel = Instantiate(this.upgradeWeaponPanel, base.transform.position, this.upgradeWeaponPanel.transform.rotation);
 			upgradePanel.transform.parent = GameObject.Find("0.weapon").transform;
 			upgradePanel.transform.localPosition = Vector3.zero;
 			upgradePanel.SendMessage("SetUpgradePanel", this.selectedItem);
@@ -828,7 +828,7 @@ public string sceneNameLoad;
 			if (str != "")
 			{
 				string[] itemParams = PlayerPrefs.GetString(str).Split(";"[0]);
-				GameObject thisItem = (GameObject)Instantiate(
+				GameObject thisItem = Instantiate(
 					this.itemPrefab,
 					itemsView.transform.position + new Vector3(xPos, yPos, 0f),
 					itemPrefab.transform.rotation);

@@ -99,7 +99,7 @@ public class SetBotParams : MonoBehaviour {
             weapon = GameObject.Find("_WeaponCollector").GetComponent<WeaponCollector>().Weapons[Random.Range(winCoef, GameObject.Find("_WeaponCollector").GetComponent<WeaponCollector>().Weapons.Length)];
             GetComponent<Controll>().SetSkin(Random.Range(4, GameObject.Find("_SkinCollector").GetComponent<SkinCollector>().head.Length));
             if (!noweapon) {
-                GameObject newWeapon = (GameObject)Instantiate(weapon, transform.position, weapon.transform.rotation);
+                GameObject newWeapon = Instantiate(weapon, transform.position, weapon.transform.rotation);
                 // The float overload is inclusive; at winCoef 10 this adds 2 to 15 damage.
                 newWeapon.GetComponent<WeaponMain>().damage += Random.Range(winCoef - 8, winCoef * 1.5f);
                 newWeapon.GetComponent<WeaponMain>().chanceDisarm += Random.Range(2, winCoef + 3);

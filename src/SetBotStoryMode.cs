@@ -16,7 +16,7 @@ public class SetBotStoryMode : MonoBehaviour {
         float minCoeficient = 1;
         float maxCoeficient = 1;
         if (!noweapon) {
-            GameObject newWeapon = (GameObject)Instantiate(weapon, transform.position, weapon.transform.rotation);
+            GameObject newWeapon = Instantiate(weapon, transform.position, weapon.transform.rotation);
             // At winCoef 20 this adds 6 to 22 damage; a negative winCoef lowers damage.
             newWeapon.GetComponent<WeaponMain>().damage += Random.Range(winCoef * 0.3f, winCoef * 1.1f);
             minCoeficient = winCoef;

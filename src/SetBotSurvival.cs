@@ -100,7 +100,7 @@ public class SetBotSurvival : MonoBehaviour {
             weapon = GameObject.Find("_WeaponCollector").GetComponent<WeaponCollector>().Weapons[Random.Range(min, GameObject.Find("_WeaponCollector").GetComponent<WeaponCollector>().Weapons.Length)];
             GetComponent<Controll>().SetSkin(Random.Range(4, GameObject.Find("_SkinCollector").GetComponent<SkinCollector>().head.Length));
             if (!noweapon) {
-                GameObject newWeapon = (GameObject)Instantiate(weapon, transform.position, weapon.transform.rotation);
+                GameObject newWeapon = Instantiate(weapon, transform.position, weapon.transform.rotation);
                 // Damage scales by 1.7 here, against 1.5 in SetBotParams; at 10 this adds 2 to 17.
                 newWeapon.GetComponent<WeaponMain>().damage += Random.Range(winCoef - 8, winCoef * 1.7f);
                 newWeapon.GetComponent<WeaponMain>().chanceDisarm += Random.Range(2, winCoef + 3);

@@ -16,7 +16,7 @@ public class weaponRespawn : MonoBehaviour {
     private void SetWeapon() {
         // Only arr[0] is used; an empty or non-numeric record makes int.Parse throw.
         string[] arr = weapon.Split(";"[0]);
-        GameObject wp = (GameObject)Instantiate(weaponCollector.GetComponent<WeaponCollector>().Weapons[int.Parse(arr[0])], transform.position, transform.rotation);
+        GameObject wp = Instantiate(weaponCollector.GetComponent<WeaponCollector>().Weapons[int.Parse(arr[0])], transform.position, transform.rotation);
         wp.AddComponent<AdditionalStats>();
         // Removes only this component so the spawn happens once, while the GameObject stays.
         Destroy(this);

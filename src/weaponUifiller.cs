@@ -9,7 +9,7 @@ public class weaponUifiller : MonoBehaviour {
         // Spawns numberToCreate children, each with a random colour; the prefab needs an Image
         // component.
         for (int i = 0; i < numberToCreate; i++) {
-            GameObject t = (GameObject)Instantiate(prefab, transform);
+            GameObject t = Instantiate(prefab, transform);
             t.GetComponent<Image>().color = Random.ColorHSV();
         }
     }

@@ -103,14 +103,14 @@ public class weeklyReward : MonoBehaviour {
 		if(day==5||day==10)
 		{
 			//chest
-			GameObject d=Instantiate(ChestOpen,Camera.main.transform.position,ChestOpen.transform.rotation) as GameObject;
+			GameObject chest=Instantiate(ChestOpen,Camera.main.transform.position,ChestOpen.transform.rotation);
 			// The chest type encodes the day as -100 minus day: day 5 gives -105, day 10 gives
 			// -110.
-			d.GetComponent<ChestAnimOpen>().chestType=-100-day;
+			chest.GetComponent<ChestAnimOpen>().chestType=-100-day;
 		}
 		else
 		{
-			GameObject curReward=Instantiate(dailyReward,transform.position,transform.rotation) as GameObject;
+			GameObject curReward=Instantiate(dailyReward,transform.position,transform.rotation);
 			curReward.GetComponent<GetResources>().DailyReward();
 		}
 	}
