@@ -435,7 +435,7 @@ public class MainConfig : MonoBehaviour {
             if (StoryMode)
             {
                 // StoryLevel is advanced before the rewards are computed, so StoryModeRes scales
-                // gold and gems by the new level: beating level 4 rolls gold from 2500 up to 2500.
+                // gold and gems by the new level: beating level 4 rolls gold from 1250 up to 2500.
                 string nextLevel = "" + (int.Parse(PlayerPrefs.GetString("StoryLevel")) + 1);
                 PlayerPrefs.SetString("StoryLevel", nextLevel);
              
